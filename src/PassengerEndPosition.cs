@@ -19,6 +19,7 @@ public class PassengerEndPosition : MonoBehaviour
 	{
 		if (other.GetComponent<Collider> ().tag.Equals ("passengers")) {
 			ParkingPositionScript.PassengerCount++;
+			FinalPositionScript.PassengerCount++;
 			other.gameObject.SetActive (false);
 		}
 	}
