@@ -139,7 +139,7 @@ public class BusSelectionScriptNew : MonoBehaviour
 			leftButton.SetActive (true);
 		}
 
-		if (currentBus == 4) {
+		if (currentBus == 5) {
 			rightButton.SetActive (false);
 		} else {
 			rightButton.SetActive (true);
@@ -223,9 +223,14 @@ public class BusSelectionScriptNew : MonoBehaviour
 			HideAllBuses();
 			Bus3.SetActive(true);
 		}
+		else if(currentBus == 5)
+		{
+			HideAllBuses();
+			Bus4.SetActive(true);
+		}
 		currentBus--;
 		print (currentBus);
-		if(currentBus ==4)
+		if(currentBus ==0)
 		{
 			currentBus = 1 ;
 		}

@@ -195,7 +195,13 @@ public class MenuTests
 		Assert.Equal ("", GameObject.Find ("BusPrice").GetComponent<Text> ().text);
 
 		Lines ("BusShop.rightButtonClicked");
-		Assert.False (Shown ("Right"));
+		Assert.True (Shown ("Bus4") && Shown ("Right"));
+		Assert.Equal ("6000XP", GameObject.Find ("BusPrice").GetComponent<Text> ().text);
+		Lines ("BusShop.rightButtonClicked");
+		Assert.True (Shown ("Bus5") && !Shown ("Right"));
+		Assert.Equal ("8000XP", GameObject.Find ("BusPrice").GetComponent<Text> ().text);
+		Lines ("BusShop.LeftButtonClicked");
+		Assert.True (Shown ("Bus4") && Shown ("Right") && !Shown ("Bus5"));
 		Assert.Equal ("6000XP", GameObject.Find ("BusPrice").GetComponent<Text> ().text);
 		Lines ("BusShop.LeftButtonClicked");
 		Assert.True (Shown ("Bus3") && Shown ("Right"));
