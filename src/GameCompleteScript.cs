@@ -26,7 +26,7 @@ public class GameCompleteScript : MonoBehaviour
 		currentLevel++;
 		PlayerPrefs.SetInt ("CurrentLevel", currentLevel);
 		if (currentLevel <= 10) {
-			Application.LoadLevel ("Level" + (currentLevel));
+			Application.LoadLevel ("Level" + currentLevel);
 		} else {
 			Application.LoadLevel ("MainMenu");
 		}
