@@ -7,7 +7,7 @@ using UnitySampleAssets.Vehicles.Ball;
 using Xunit;
 using static Run;
 
-// Jobs 17 to 26: the level scenes and the Ball sample.
+// The level scenes and the Ball sample.
 public class LevelTests
 {
 	static readonly string[] PickUp = {

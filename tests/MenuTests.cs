@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using static Run;
 
-// Jobs 1 to 16: the main menu, the selection scenes and the bus shop.
+// The main menu, the selection scenes and the bus shop.
 public class MenuTests
 {
 	[Fact]
